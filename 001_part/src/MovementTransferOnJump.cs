@@ -1,0 +1,11 @@
+using System;
+/// <summary>
+/// Explicit values keep saved settings stable if the members are reordered.
+/// </summary>
+[Serializable]
+public enum MovementTransferOnJump {
+	None = 0,
+	InitTransfer = 1,
+	PermaTransfer = 2,
+	PermaLocked = 3,
+}
