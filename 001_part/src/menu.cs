@@ -108,6 +108,8 @@ public class menu : MonoBehaviour {
 	public virtual void backbuttondia() {
 		helptexture = false;
 		helpoff = true;
+		ishelp = false;
+		IsQuit = false;
 		print("innnnn");
 		print(AudioListener.volume);
 		audio.mute = false;

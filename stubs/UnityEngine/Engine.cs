@@ -46,7 +46,8 @@ namespace UnityEngine {
 			PlayerPrefs.values.Clear();
 			frame = 0; gameTime = 0; quit = false; tap = null; lastGui = null; level = null; pendingLevel = null;
 			Time.timeScale = lastScale = 1;
-			AudioListener.volume = lastVolume = 1;
+			AudioListener.volume = 1;
+			lastVolume = float.NaN;
 		}
 
 		public static void LoadLevel(string name) {
@@ -184,9 +185,11 @@ namespace UnityEngine {
 			if (g == null) return name + ": no such object";
 			var t = g.transform;
 			var anim = g.animation;
+			var cam = g.GetComponent<Camera>();
 			return name + ": at " + t.position + ", turned " + t.eulerAngles + ", moving " + (Vector3.Distance(t.position, t.lastPosition) / FrameTime).ToString("0.0") + "/s, "
 				+ (g.activeInHierarchy ? "active" : g.activeSelf ? "inactive (parent hidden)" : "inactive")
 				+ (anim == null ? "" : ", clips [" + string.Join(", ", anim.Playing) + "]")
+				+ (cam == null ? "" : ", field of view " + cam.fieldOfView.ToString("0.0"))
 				+ ", scripts [" + string.Join(", ", g.components.OfType<MonoBehaviour>().Select(s => s.GetType().Name + (s.enabled ? " on" : " off"))) + "]";
 		}
 	}

@@ -49,7 +49,7 @@ namespace UnityEngine {
 				return new Vector3(Wrap(Math.Asin(Math.Clamp(-m12, -1, 1))), Wrap(Math.Atan2(m02, m22)), Wrap(Math.Atan2(m10, m11)));
 			}
 		}
-		static float Wrap(double radians) { var d = (float) (radians / Rad) % 360; return d < 0 ? d + 360 : d; }
+		static float Wrap(double radians) { var d = (float) (radians / Rad) % 360; return d < 0 ? d + 360 : d + 0f; }
 		/// <summary>Turns forward (0, 0, 1) onto the direction; a zero direction gives identity.</summary>
 		public static Quaternion LookRotation(Vector3 forward) {
 			var f = forward.normalized;
