@@ -75,7 +75,7 @@ public static partial class Levels {
 		var track = jeep.AddComponent<terraininstantiation>();
 		track.player = jeep.transform;
 		track.Track = Tracks();
-		track.FirstTrack = Obj("track start", 5.138193f, 2.408457f, -3.7f);
+		track.FirstTrack = Obj("track start", 5.138193f, 2.408457f, -3.7f, "track");
 		track.TimeFinishLine = Sphere(Engine.Prefab("finish line", "TimeFinish"), 3, true);
 		float[] markers = { 180, 480, 880, 1250, 1400 };
 		for (int i = 0; i < markers.Length; i++) {

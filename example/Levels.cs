@@ -46,5 +46,5 @@ public static partial class Levels {
 	static AnimationClip Clip(string name) { return new AnimationClip { name = name }; }
 	static AudioClip Sound(string name) { return new AudioClip { name = name }; }
 	static GUISkin Skin(int styles) { return new GUISkin { name = "skin", customStyles = Enumerable.Range(0, styles).Select(i => new GUIStyle()).ToArray() }; }
-	static GameObject[] Tracks() { return Enumerable.Range(1, 4).Select(i => Engine.Prefab("track" + i)).ToArray(); }
+	static GameObject[] Tracks() { return Enumerable.Range(1, 4).Select(i => Engine.Prefab("track" + i, "track")).ToArray(); }
 }
