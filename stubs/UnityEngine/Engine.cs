@@ -42,7 +42,7 @@ namespace UnityEngine {
 
 		/// <summary>A fresh run: no level, saved settings empty, clocks at zero.</summary>
 		public static void Reset() {
-			scene.Clear(); invokes.Clear(); routines.Clear(); destroys.Clear(); touching.Clear(); holds.Clear(); Lines.Clear();
+			scene.Clear(); invokes.Clear(); routines.Clear(); destroys.Clear(); touching.Clear(); holds.Clear(); Lines.Clear(); Input.down.Clear();
 			PlayerPrefs.values.Clear();
 			frame = 0; gameTime = 0; quit = false; tap = null; lastGui = null; level = null; pendingLevel = null;
 			Time.timeScale = lastScale = 1;
@@ -173,10 +173,13 @@ namespace UnityEngine {
 
 		/// <summary>A UI button's click: the public method of that name on an active script of the level.</summary>
 		public static bool Press(string method) {
-			var b = Components<MonoBehaviour>().FirstOrDefault(s => s.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public, Type.EmptyTypes) != null);
-			if (b == null) return false;
-			b.GetType().GetMethod(method, Type.EmptyTypes).Invoke(b, null);
-			return true;
+			foreach (var b in Components<MonoBehaviour>()) {
+				var m = b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public, Type.EmptyTypes);
+				if (m == null) continue;
+				m.Invoke(b, null);
+				return true;
+			}
+			return false;
 		}
 
 		/// <summary>The named object's place, turn, speed, active state, playing clips and scripts.</summary>

@@ -2,7 +2,6 @@
 // Rotations follow the engine's conventions (left-handed, Euler angles applied Z, then X, then Y);
 // System.Numerics does the quaternion work.
 using System;
-using System.Linq;
 using N = System.Numerics;
 
 namespace UnityEngine {
