@@ -146,7 +146,10 @@ public class FightTests {
 	[InlineData(1, "gun_groundenemy1", 0.9f)]
 	public void GunEnemiesRunToTheirPointAndShootTheHero(int set, string script, float damage) {
 		Game.Play("jeep");
-		if (set == 1) JeepTo(180);
+		if (set == 1) {
+			Game.JeepTo("jeep", 180);
+			Game.Then("wait 0.02");
+		}
 		var soldier = "soldier " + (set + 1);
 		Assert.Equal(script, GameObject.Find(soldier).GetComponent<MonoBehaviour>().GetType().Name);
 		var o = Game.Then("wait 4");
@@ -194,10 +197,5 @@ public class FightTests {
 		Assert.Contains("tower enemy plays clip idle", o);
 		Assert.DoesNotContain("tower enemy plays clip fire", o);
 		Assert.Equal(1000, gameUI1.MAX_HEALTH);
-	}
-
-	static void JeepTo(float z) {
-		GameObject.Find("jeep").transform.position = new Vector3(-9.035055f, 2, z);
-		Game.Then("wait 0.02");
 	}
 }

@@ -21,5 +21,6 @@ static class Game {
 	}
 
 	public static T Script<T>(string name) where T : class { return GameObject.Find(name).GetComponent<T>(); }
+	public static void JeepTo(string jeep, float z) { GameObject.Find(jeep).transform.position = new Vector3(-9.035055f, 2, z); }
 	public static Vector3 At(string name) { return GameObject.Find(name).transform.position; }
 }

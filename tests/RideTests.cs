@@ -3,8 +3,6 @@ using UnityEngine;
 using Xunit;
 
 public class RideTests {
-	static void JeepTo(string jeep, float z) { GameObject.Find(jeep).transform.position = new Vector3(-9.035055f, 2, z); }
-
 	[Fact]
 	public void JeepHoldsItsLaneAtTheSpeedOfItsTime() {
 		Game.Play("jeep", "wait 1");
@@ -44,8 +42,8 @@ public class RideTests {
 		var drive = Game.Script<JeepMovement>("jeep2");
 		float[] markers = { 180, 480, 880, 1250 };
 		for (int k = 0; k < 4; k++) {
-			JeepTo("jeep", markers[k]);
-			JeepTo("jeep2", markers[k]);
+			Game.JeepTo("jeep", markers[k]);
+			Game.JeepTo("jeep2", markers[k]);
 			Game.Then("wait 0.02");
 			var sets = new[] { ride.set1, ride.set2, ride.set3, ride.set4, ride.set5 };
 			var sets2 = new[] { drive.set1, drive.set2, drive.set3, drive.set4, drive.set5 };
@@ -62,7 +60,7 @@ public class RideTests {
 	public void FifteenSecondsAfterTheFinishMoreThan150KillsCompleteTheMission(int kills, string screen) {
 		Game.Play("jeep", "wait 0.02");
 		gameplay.enemycount = kills;
-		JeepTo("jeep", 1398);
+		Game.JeepTo("jeep", 1398);
 		var o = Game.Then("wait 1", "show jeep", "wait 13.9");
 		Assert.Contains("moving 7.0/s", o);
 		Assert.DoesNotContain("screen", o);
@@ -79,7 +77,7 @@ public class RideTests {
 		float[] finish = { 105.175f, 744.05f, 1382.925f };
 		int[][] live = { new[] { 635, 1274 }, new[] { 1274, 1913 }, new[] { 1913, 2552 } };
 		for (int i = 0; i < 3; i++) {
-			JeepTo("jeep", finish[i]);
+			Game.JeepTo("jeep", finish[i]);
 			o = Game.Then("wait 0.02");
 			Assert.Contains("created finish line at (-9.19, 2.41, " + (finish[i] + 638.875f).ToString("0.00") + ")", o);
 			Assert.Equal(live[i], GameObject.FindGameObjectsWithTag("track").Select(t => (int) System.Math.Round(t.transform.position.z)).OrderBy(z => z));

@@ -79,8 +79,8 @@ namespace UnityEngine {
 			Input.touches = tap.HasValue ? new[] { new Touch { position = tap.Value, phase = TouchPhase.Began } } : new Touch[0];
 			click = tap.HasValue ? new Vector2(tap.Value.x, Screen.height - tap.Value.y) : (Vector2?) null;
 			tap = null;
-			foreach (var b in Live()) if (!b.started && Runs(b)) { b.started = true; Call(b, "Start"); }
-			foreach (var b in Live()) if (b.started && Runs(b)) Call(b, "Update");
+			foreach (var b in Components<MonoBehaviour>()) if (!b.started && Runs(b)) { b.started = true; Call(b, "Start"); }
+			foreach (var b in Components<MonoBehaviour>()) if (b.started && Runs(b)) Call(b, "Update");
 			foreach (var i in invokes.Where(Due).ToList()) {
 				var b = (MonoBehaviour) i.target;
 				if (!invokes.Contains(i) || !b.gameObject.activeInHierarchy) continue;
@@ -95,7 +95,7 @@ namespace UnityEngine {
 			CheckTriggers();
 			gui.Clear();
 			foreach (var t in Components<GUITexture>()) gui.Add("guitexture " + t.name + " alpha " + t.color.a.ToString("0.0"));
-			foreach (var b in Live()) if (b.started && Runs(b)) Call(b, "OnGUI");
+			foreach (var b in Components<MonoBehaviour>()) if (b.started && Runs(b)) Call(b, "OnGUI");
 			foreach (var d in destroys.Where(Due).ToList()) { destroys.Remove(d); Remove(d.target); }
 			var shown = string.Join("; ", gui);
 			if (shown != lastGui) Say("GUI: " + (shown == "" ? "(nothing)" : shown));
@@ -111,7 +111,6 @@ namespace UnityEngine {
 
 		static bool Due(Timed t) { return t.due <= gameTime + 1e-6 && t.frame < frame; }
 		static bool Runs(MonoBehaviour b) { return b && b.enabled && b.gameObject.activeInHierarchy; }
-		static List<MonoBehaviour> Live() { return Components<MonoBehaviour>().ToList(); }
 		internal static IEnumerable<T> Components<T>() where T : Component {
 			return scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
 		}
