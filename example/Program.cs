@@ -10,6 +10,7 @@ using UnityEngine;
 /// </summary>
 public static class Session {
 	public static void Main() {
+		PlayerPrefs.path = Path.Combine(AppContext.BaseDirectory, "settings.txt");
 		Start("menu", Console.Out);
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null && line.Trim() != "quit") Run(line, Console.Out);

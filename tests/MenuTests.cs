@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -27,12 +28,17 @@ public class MenuTests {
 
 	[Fact]
 	public void SavedSoundOffStaysOffWhenTheMenuStartsAgain() {
-		Game.Play("menu", "wait 0.1", "press soundoffdia", "wait 0.1");
-		Engine.LoadLevel("menu");
-		Game.Then("wait 0.1");
-		Assert.Equal(0, PlayerPrefs.GetInt("sound"));
-		Assert.Equal(0, AudioListener.volume);
-		Assert.NotNull(GameObject.Find("musicoff"));
+		PlayerPrefs.path = Path.GetTempFileName();
+		try {
+			Game.Play("menu", "wait 0.1", "press soundoffdia", "wait 0.1");
+			Game.Play("menu", "wait 0.1");
+			Assert.Equal(0, AudioListener.volume);
+			Assert.NotNull(GameObject.Find("musicoff"));
+			Assert.Null(GameObject.Find("musicon"));
+		} finally {
+			File.Delete(PlayerPrefs.path);
+			PlayerPrefs.path = null;
+		}
 	}
 
 	[Theory]

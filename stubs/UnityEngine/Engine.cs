@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 
@@ -43,7 +44,7 @@ namespace UnityEngine {
 		/// <summary>A fresh run: no level, saved settings empty, clocks at zero.</summary>
 		public static void Reset() {
 			scene.Clear(); invokes.Clear(); routines.Clear(); destroys.Clear(); touching.Clear(); holds.Clear(); Lines.Clear(); Input.down.Clear();
-			PlayerPrefs.values.Clear();
+			PlayerPrefs.Load();
 			frame = 0; gameTime = 0; quit = false; tap = null; lastGui = null; level = null; pendingLevel = null;
 			Time.timeScale = lastScale = 1;
 			AudioListener.volume = 1;
@@ -256,7 +257,17 @@ namespace UnityEngine {
 		internal static readonly Dictionary<string, int> values = new Dictionary<string, int>();
 		public static int GetInt(string key) { int v; return values.TryGetValue(key, out v) ? v : 0; }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static void Save() { }
+		/// <summary>The file Save writes and a fresh run reads back; unset keeps the settings in memory only.</summary>
+		public static string path;
+		public static void Save() { if (path != null) File.WriteAllLines(path, values.Select(v => v.Key + "=" + v.Value)); }
+		internal static void Load() {
+			values.Clear();
+			if (path == null || !File.Exists(path)) return;
+			foreach (var line in File.ReadAllLines(path)) {
+				int i = line.LastIndexOf('=');
+				values[line.Substring(0, i)] = int.Parse(line.Substring(i + 1));
+			}
+		}
 	}
 
 	public enum RuntimePlatform { Android, WindowsEditor }
