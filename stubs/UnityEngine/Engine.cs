@@ -41,7 +41,7 @@ namespace UnityEngine {
 		public static float Clock { get { return frame * FrameTime; } }
 		public static void Say(string line) { Lines.Add(line); }
 
-		/// <summary>A fresh run: no level, saved settings empty, clocks at zero.</summary>
+		/// <summary>A fresh run: no level, saved settings read back from PlayerPrefs.path (or empty), clocks at zero.</summary>
 		public static void Reset() {
 			scene.Clear(); invokes.Clear(); routines.Clear(); destroys.Clear(); touching.Clear(); holds.Clear(); Lines.Clear(); Input.down.Clear();
 			PlayerPrefs.Load();
@@ -252,7 +252,7 @@ namespace UnityEngine {
 		public static int height { get { return 720; } }
 	}
 
-	/// <summary>Saved settings, kept in memory for the run.</summary>
+	/// <summary>Saved settings, in memory, and in the file at path when one is set.</summary>
 	public static class PlayerPrefs {
 		internal static readonly Dictionary<string, int> values = new Dictionary<string, int>();
 		public static int GetInt(string key) { int v; return values.TryGetValue(key, out v) ? v : 0; }
