@@ -10,6 +10,17 @@ public class FightTests {
 		muzzle.position = new Vector3(target.x, target.y, fromZ);
 	}
 
+	/// <summary>Hits on the hero in 2 s after he leaves his foes' firing band for 1 s and comes back.</summary>
+	static float HitsAfterTheHeroLeavesAndComesBack(float damage) {
+		var hero = GameObject.Find("maingameplayer").transform;
+		hero.position = new Vector3(-10, 2, -370);
+		Game.Then("wait 1");
+		hero.position = new Vector3(-10, 2, -410);
+		var health = gameUI1.MAX_HEALTH;
+		Game.Then("wait 2");
+		return (health - gameUI1.MAX_HEALTH) / damage;
+	}
+
 	static GameObject Extra(string name, string tag) {
 		var g = new GameObject(name) { tag = tag };
 		g.AddComponent<Animation>();
@@ -120,7 +131,7 @@ public class FightTests {
 		gameUI1.MAX_HEALTH = -1;
 		var o = Game.Then("wait 1.9");
 		Assert.Contains("maingameplayer plays clip death", o);
-		Assert.Contains("maingameplayer sounds playerdeath", o);
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(o, "maingameplayer sounds playerdeath"));
 		Assert.DoesNotContain("gameoverscreen", o);
 		o = Game.Then("wait 0.2", "key Escape");
 		Assert.Contains("shown gameoverscreen", o);
@@ -159,6 +170,15 @@ public class FightTests {
 		var hits = (1000 - gameUI1.MAX_HEALTH) / damage;
 		Assert.InRange(hits, 4, 8);
 		Assert.Equal(System.Math.Round(hits), hits, 2);
+		Assert.InRange(HitsAfterTheHeroLeavesAndComesBack(damage), 3, 5);
+		GameObject.Find(soldier).tag = "firethru";
+		Aim(soldier, -450);
+		o = Game.Then(Fire);
+		var health = gameUI1.MAX_HEALTH;
+		o += Game.Then("wait 1");
+		Assert.Contains(soldier + " plays clip MG_Die_belly", o);
+		Assert.DoesNotContain(soldier + " plays clip fire", o);
+		Assert.Equal(health, gameUI1.MAX_HEALTH);
 	}
 
 	[Fact]
@@ -186,6 +206,7 @@ public class FightTests {
 		var hits = (1000 - gameUI1.MAX_HEALTH) / 0.8f;
 		Assert.InRange(hits, 1, 4);
 		Assert.Equal(System.Math.Round(hits), hits, 2);
+		Assert.InRange(HitsAfterTheHeroLeavesAndComesBack(0.8f), 3, 5);
 	}
 
 	[Fact]

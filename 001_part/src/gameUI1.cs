@@ -91,9 +91,13 @@ public class gameUI1 : MonoBehaviour {
 		// MAX_HEALTH holds the live health value; death starts once it drops below zero.
 		if (!(MAX_HEALTH >= 0)) {
 			myplayer.animation.Play(playerdeath.name);
-			audio.PlayOneShot(playerdeathsound, 2);
-			// Invoke counts scaled time, so the two-second delay lets the death clip play first.
-			Invoke("gameovercall", 2);
+			// lose marks the death, so its sound and the game-over call are queued once.
+			if (lose == false) {
+				lose = true;
+				audio.PlayOneShot(playerdeathsound, 2);
+				// Invoke counts scaled time, so the two-second delay lets the death clip play first.
+				Invoke("gameovercall", 2);
+			}
 		}
 		if (missionfail == true) gamefailedcall();
 		if (missioncomplete == true) gamecompletecall();
@@ -170,7 +174,7 @@ public class gameUI1 : MonoBehaviour {
 		showgameOverAd = true;
 		showAdmobBanner = true;
 		hideAdmobBanner = false;
-		missionfailcheck = true;
+		missioncompletecheck = true;
 		// Cleared so Update opens this screen once, as with the failed screen.
 		missioncomplete = false;
 		AudioListener.volume = (float) 0;

@@ -188,15 +188,15 @@ public class Towerenmies : MonoBehaviour {
             model.animation[attackAnim.name].speed = 0.7f;
 			
 	
-	 // Fires only while the target is between 10 and 35 units from stairPoint; otherwise it idles
-	 // and clears the flag.
+	 // Fires only while the target is between 10 and 35 units from stairPoint; otherwise it idles,
+	 // clears the flag and stops the repeating Anim.
 	 if(Vector3.Distance(stairPoint.position,target.position)<35 && Vector3.Distance(stairPoint.position,target.position)>10){
 	
 	    model.animation.Play(attackAnim.name,PlayMode.StopAll);
 	
 	 if(model.animation.IsPlaying(attackAnim.name)&& !isAttackAnimationStart){
         
-        // The flag lets Anim start repeating every 0.5 s only once.
+        // The flag lets Anim start repeating every 0.5 s only once while the target stays in the band.
         InvokeRepeating("Anim",0,.5f);
         isAttackAnimationStart=true;
         
@@ -205,6 +205,7 @@ public class Towerenmies : MonoBehaviour {
     }else{
       model.animation.Play(idleAnim.name,PlayMode.StopAll);
 	 isAttackAnimationStart=false;
+	 CancelInvoke("Anim");
     
     
       

@@ -323,9 +323,9 @@ public class gameplay : MonoBehaviour {
 	}	
 public void OnGUI ()
   {
-		// Drawing and firing happen only while gameUI1 reports no pause, game over or mission
-		// fail.
-		if (gameUI1.IsPause == false && gameUI1.gameOver == false && gameUI1.missionfailcheck == false && gameUI1.missionfailcheck == false) {
+		// Drawing and firing happen only while gameUI1 reports no pause, game over, or mission
+		// failed or complete.
+		if (gameUI1.IsPause == false && gameUI1.gameOver == false && gameUI1.missionfailcheck == false && gameUI1.missioncompletecheck == false) {
 			if (rectone == false) {
 				// Resetting rectone here makes one touch-frame trigger exactly one shot.
 				rectone = true;

@@ -118,7 +118,7 @@ public class gun_groundenemy : MonoBehaviour
         // Shoots only while the two positions are between 10 and 45 units apart; otherwise it
         // plays stand-up, then idle.
         if (Vector3.Distance(this.player.position,this.target.position) < 45 && Vector3.Distance(this.player.position,this.target.position) > 10) {
-            if (!this.model.animation.IsPlaying("Daying_on_back") && !this.model.animation.IsPlaying("MG_Die_squat")) {
+            if (!this.model.animation.IsPlaying("Daying_on_back") && !this.model.animation.IsPlaying("MG_Die_squat") && !this.model.animation.IsPlaying("Daying_on_belt") && !this.model.animation.IsPlaying("MG_Die_on_back") && !this.model.animation.IsPlaying("MG_Die_on_belt") && !this.model.animation.IsPlaying("Daying_squat") && !this.model.animation.IsPlaying("Daying_lying") && !this.model.animation.IsPlaying("MG_Die_belly")) {
                 this.model.animation.Play(this.attackAnim.name,PlayMode.StopAll);
                 if (this.model.animation.IsPlaying(this.attackAnim.name)) {
                     if (!this.isAttackAnimationStart) {
@@ -129,7 +129,7 @@ public class gun_groundenemy : MonoBehaviour
                 }
             }
         }
-        else if (!this.model.animation.IsPlaying("Daying_on_back") && !this.model.animation.IsPlaying("MG_Die_squat")) {
+        else if (!this.model.animation.IsPlaying("Daying_on_back") && !this.model.animation.IsPlaying("MG_Die_squat") && !this.model.animation.IsPlaying("Daying_on_belt") && !this.model.animation.IsPlaying("MG_Die_on_back") && !this.model.animation.IsPlaying("MG_Die_on_belt") && !this.model.animation.IsPlaying("Daying_squat") && !this.model.animation.IsPlaying("Daying_lying") && !this.model.animation.IsPlaying("MG_Die_belly")) {
             myTimer = myTimer - Time.deltaTime;
             // Counting down from 5, the first second plays stand_belly and later frames idle;
             // exactly 4 or 5 plays neither.
@@ -140,6 +140,7 @@ public class gun_groundenemy : MonoBehaviour
                 this.model.animation.Play(this.idleAnim.name,PlayMode.StopAll);
             }
             this.isAttackAnimationStart = false;
+            CancelInvoke("Anim");
         }
         // From the first call on, attack sits below every other clip's layer.
         this.model.animation[this.attackAnim.name].layer=1;

@@ -116,7 +116,7 @@ public class gun_groundenemy1 : MonoBehaviour
         // Fires only when the two positions are more than 10 and less than 45 units apart; else it
         // goes through stand-up and idle.
         if (Vector3.Distance(this.player.position,this.target.position) < 45 && Vector3.Distance(this.player.position,this.target.position) > 10) {
-            if (!this.model.animation.IsPlaying("Daying_on_back") && !this.model.animation.IsPlaying("MG_Die_squat") && !this.model.animation.IsPlaying("MG_Die_knocked_backward")) {
+            if (!this.model.animation.IsPlaying("Daying_on_back") && !this.model.animation.IsPlaying("MG_Die_squat") && !this.model.animation.IsPlaying("MG_Die_knocked_backward") && !this.model.animation.IsPlaying("Daying_on_belt") && !this.model.animation.IsPlaying("MG_Die_on_back") && !this.model.animation.IsPlaying("MG_Die_on_belt") && !this.model.animation.IsPlaying("Daying_squat") && !this.model.animation.IsPlaying("Daying_lying") && !this.model.animation.IsPlaying("MG_Die_belly")) {
                 this.model.animation.Play(this.attackAnim.name,PlayMode.StopAll);
                 if (this.model.animation.IsPlaying(this.attackAnim.name)) {
                     if (!this.isAttackAnimationStart) {
@@ -128,7 +128,7 @@ public class gun_groundenemy1 : MonoBehaviour
                 }
             }
         }
-        else if (!this.model.animation.IsPlaying("Daying_on_back") && !this.model.animation.IsPlaying("MG_Die_squat") && !this.model.animation.IsPlaying("MG_Die_knocked_backward")) {
+        else if (!this.model.animation.IsPlaying("Daying_on_back") && !this.model.animation.IsPlaying("MG_Die_squat") && !this.model.animation.IsPlaying("MG_Die_knocked_backward") && !this.model.animation.IsPlaying("Daying_on_belt") && !this.model.animation.IsPlaying("MG_Die_on_back") && !this.model.animation.IsPlaying("MG_Die_on_belt") && !this.model.animation.IsPlaying("Daying_squat") && !this.model.animation.IsPlaying("Daying_lying") && !this.model.animation.IsPlaying("MG_Die_belly")) {
             myTimer = myTimer - Time.deltaTime;
             // From 5, the first second plays stand_belly and below 4 idle; values of exactly 4 or
             // 5 change nothing.
@@ -139,6 +139,7 @@ public class gun_groundenemy1 : MonoBehaviour
                 this.model.animation.Play(this.idleAnim.name,PlayMode.StopAll);
             }
             this.isAttackAnimationStart = false;
+            CancelInvoke("Anim");
         }
         // After the first call, attack ranks below all other clips' layers.
         this.model.animation[this.attackAnim.name].layer=1;

@@ -111,13 +111,12 @@ public class mainjeepmovement : MonoBehaviour {
 		    }
 		    
 		    
-		    // After the finish, speed 7 overrides the schedule. Invoke runs every frame while
-		    // lessenspeed is true, so gamestatus is queued once per frame, the first 15 s after
-		    // the finish.
+		    // After the finish, speed 7 overrides the schedule, and gamestatus is queued while
+		    // none is pending, so it runs once, 15 s after the finish.
 		    if(lessenspeed == true)
 		    {
 		    	speed = 7;
-		    	Invoke("gamestatus", 15);
+		    	if(!IsInvoking("gamestatus")) Invoke("gamestatus", 15);
 		    	
 		    }
 

@@ -108,6 +108,7 @@ namespace UnityEngine {
 		public void InvokeRepeating(string methodName, float time, float repeatRate) {
 			Engine.invokes.Add(new Engine.Timed { target = this, method = methodName, due = Engine.gameTime + time, repeat = repeatRate });
 		}
+		public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.target == this && i.method == methodName); }
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
 		public Coroutine StartCoroutine(System.Collections.IEnumerator routine) {
 			var c = new Engine.Timed { target = this, routine = routine };
