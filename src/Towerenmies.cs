@@ -241,7 +241,7 @@ public class Towerenmies : MonoBehaviour {
 		
 		if(model.animation.IsPlaying(attackAnim.name)){
 
-			GameObject enmeyMuzzelFlash =  (GameObject)Object.Instantiate(muzzelFlash,muzzelFlashPosition.transform.position,muzzelFlashPosition.transform.rotation);
+			var enmeyMuzzelFlash = Object.Instantiate(muzzelFlash,muzzelFlashPosition.transform.position,muzzelFlashPosition.transform.rotation);
 			
 			Object.Destroy(enmeyMuzzelFlash,.07f);
 			

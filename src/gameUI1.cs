@@ -58,7 +58,7 @@ public class gameUI1 : MonoBehaviour {
 		missionfailcheck = false;
 		missioncompletecheck = false;
 		// A missing "sound" key reads as 0, so sound stays off until the menu stores 1.
-		if (PlayerPrefs.GetInt("sound") == 0) AudioListener.volume = (float) 0; else AudioListener.volume = (float) 1;
+		if (PlayerPrefs.GetInt("sound") == 0) AudioListener.volume = 0; else AudioListener.volume = 1;
 		IsPause = false;
 		lose = false;
 		gameOver = false;
@@ -69,10 +69,10 @@ public class gameUI1 : MonoBehaviour {
 		currentHealth = 102;
 		MAX_HEALTH = 1000;
 		// Sizes follow screen height only; at 720 pixels the bar frame is 240 by 102.
-		btnHealthWidth = (int) ((Screen.height) * 0.3345f);
-		btnHealthHeight = (int) ((Screen.height) * 0.143f);
-		btnHealthX = (int) ((Screen.height) * 0.02f);
-		btnHealthY = (int) ((Screen.height) * 0.02f);
+		btnHealthWidth = (int) (Screen.height * 0.3345f);
+		btnHealthHeight = (int) (Screen.height * 0.143f);
+		btnHealthX = (int) (Screen.height * 0.02f);
+		btnHealthY = (int) (Screen.height * 0.02f);
 		pausebtn.SetActive(true);
 		gamepaused.SetActive(false);
 		gameover.SetActive(false);
@@ -82,14 +82,14 @@ public class gameUI1 : MonoBehaviour {
 	public virtual void Update() {
 		if (Input.GetKeyDown(KeyCode.Escape)) {
 			// The flag flips on every press, but screens change only while no end screen is up.
-			IsPause = !(IsPause);
+			IsPause = !IsPause;
 			if (IsPause == true && gameOver == false && missionfailcheck == false && missioncompletecheck == false) gamepausedcall(); else if (IsPause == false && gameOver == false && missionfailcheck == false && missioncompletecheck == false) {
 				resumegame();
 				Time.timeScale = 1;
 			}
 		}
 		// MAX_HEALTH holds the live health value; death starts once it drops below zero.
-		if (!(MAX_HEALTH >= 0)) {
+		if (MAX_HEALTH < 0) {
 			myplayer.animation.Play(playerdeath.name);
 			// lose marks the death, so its sound and the game-over call are queued once.
 			if (lose == false) {
@@ -111,8 +111,8 @@ public class gameUI1 : MonoBehaviour {
 			newBarWidth = currentHealth / 1000 * btnHealthWidth / 1.23f;
 		}
 		if (IsPause == false && gameOver == false && missionfailcheck == false && missioncompletecheck == false) {
-			GUI.DrawTexture(new Rect((Screen.width) * 0.01f, (Screen.height) * 0.039f, btnHealthWidth + 25, btnHealthHeight), clockBG);
-			if (!(MAX_HEALTH <= 0)) GUI.DrawTexture(new Rect((Screen.width) * 0.079f, (Screen.height) * 0.13f, newBarWidth - 20, btnHealthHeight - (btnHealthHeight * 1.2f)), clockFG);
+			GUI.DrawTexture(new Rect(Screen.width * 0.01f, Screen.height * 0.039f, btnHealthWidth + 25, btnHealthHeight), clockBG);
+			if (MAX_HEALTH > 0) GUI.DrawTexture(new Rect(Screen.width * 0.079f, Screen.height * 0.13f, newBarWidth - 20, btnHealthHeight - (btnHealthHeight * 1.2f)), clockFG);
 		}
 	}
 	public virtual void sniperViewTrue() {
@@ -123,8 +123,8 @@ public class gameUI1 : MonoBehaviour {
 		showAdmobBanner = true;
 		hideAdmobBanner = false;
 		showAd = true;
-		((HeroAiming) GameObject.Find("maingameplayer").GetComponent(typeof(HeroAiming))).enabled = false;
-		AudioListener.volume = (float) 0;
+		GameObject.Find("maingameplayer").GetComponent<HeroAiming>().enabled = false;
+		AudioListener.volume = 0;
 		IsPause = true;
 		// Zero time scale freezes physics, animation and scaled timers until resume.
 		Time.timeScale = 0;
@@ -132,22 +132,22 @@ public class gameUI1 : MonoBehaviour {
 		gamepaused.SetActive(true);
 	}
 	public virtual void resumegame() {
-		((HeroAiming) GameObject.Find("maingameplayer").GetComponent(typeof(HeroAiming))).enabled = true;
+		GameObject.Find("maingameplayer").GetComponent<HeroAiming>().enabled = true;
 		IsPause = false;
 		showAdmobBanner = false;
 		hideAdmobBanner = true;
 		// Volume comes back from the saved setting rather than always on.
-		if (PlayerPrefs.GetInt("sound") == 0) AudioListener.volume = (float) 0; else AudioListener.volume = (float) 1;
+		if (PlayerPrefs.GetInt("sound") == 0) AudioListener.volume = 0; else AudioListener.volume = 1;
 		Time.timeScale = 1;
 		pausebtn.SetActive(true);
 		gamepaused.SetActive(false);
 	}
 	public virtual void gameovercall() {
-		((HeroAiming) GameObject.Find("maingameplayer").GetComponent(typeof(HeroAiming))).enabled = false;
+		GameObject.Find("maingameplayer").GetComponent<HeroAiming>().enabled = false;
 		showgameOverAd = true;
 		showAdmobBanner = true;
 		hideAdmobBanner = false;
-		AudioListener.volume = (float) 0;
+		AudioListener.volume = 0;
 		gameOver = true;
 		Time.timeScale = 0;
 		gameover.SetActive(true);
@@ -156,28 +156,28 @@ public class gameUI1 : MonoBehaviour {
 	}
 	public virtual void gamefailedcall() {
 		IsPause = false;
-		((HeroAiming) GameObject.Find("maingameplayer").GetComponent(typeof(HeroAiming))).enabled = false;
+		GameObject.Find("maingameplayer").GetComponent<HeroAiming>().enabled = false;
 		showgameOverAd = true;
 		showAdmobBanner = true;
 		hideAdmobBanner = false;
 		missionfailcheck = true;
 		// Cleared so Update opens this screen once instead of every frame.
 		missionfail = false;
-		AudioListener.volume = (float) 0;
+		AudioListener.volume = 0;
 		Time.timeScale = 0;
 		pausebtn.SetActive(false);
 		gamefailed.SetActive(true);
 	}
 	public virtual void gamecompletecall() {
 		IsPause = false;
-		((HeroAiming) GameObject.Find("maingameplayer").GetComponent(typeof(HeroAiming))).enabled = false;
+		GameObject.Find("maingameplayer").GetComponent<HeroAiming>().enabled = false;
 		showgameOverAd = true;
 		showAdmobBanner = true;
 		hideAdmobBanner = false;
 		missioncompletecheck = true;
 		// Cleared so Update opens this screen once, as with the failed screen.
 		missioncomplete = false;
-		AudioListener.volume = (float) 0;
+		AudioListener.volume = 0;
 		Time.timeScale = 0;
 		pausebtn.SetActive(false);
 		gamecomplete.SetActive(true);

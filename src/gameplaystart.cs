@@ -48,7 +48,7 @@ public class gameplaystart : MonoBehaviour {
 		myTimer -= Time.deltaTime;
 		// After 0.5 s of countdown reset1 runs; reset sets istry true and myTimer back to 2 after
 		// 0.5 s, so istry flips between true and false, switching the button's rect.
-		if (!(myTimer >= 1.5f))
+		if (myTimer < 1.5f)
 			Invoke ("reset1", 0);
 
 	}

@@ -77,7 +77,7 @@ public class gun_groundenemy : MonoBehaviour
                 // localSpeed is in units per second along the model's forward; it is 0 while in
                 // range.
                 var movementDirection = this.model.TransformDirection(0,0,this.localSpeed);
-                (this.GetComponent("Rigidbody") as Rigidbody).MovePosition(new Vector3((this.GetComponent("Rigidbody") as Rigidbody).position.x,(this.GetComponent("Rigidbody") as Rigidbody).position.y,(this.GetComponent("Rigidbody") as Rigidbody).position.z) + movementDirection * Time.deltaTime);
+                this.rigidbody.MovePosition(new Vector3(this.rigidbody.position.x,this.rigidbody.position.y,this.rigidbody.position.z) + movementDirection * Time.deltaTime);
                 if (!this.model.animation.IsPlaying("Daying_on_back") && !this.model.animation.IsPlaying("MG_Die_squat")) {
                     this.model.animation.Play(this.moveAnim.name);
                 }
@@ -93,7 +93,7 @@ public class gun_groundenemy : MonoBehaviour
         if (Vector3.Distance(this.model.position,this.player.position) <= this.attackDist) {
             this.localSpeed = 0;
             this.Attack();
-            (this.GetComponent("Rigidbody") as Rigidbody).constraints = RigidbodyConstraints.FreezeAll;
+            this.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
         }
         else {
             this.localSpeed = this.tempspeed;
@@ -107,8 +107,8 @@ public class gun_groundenemy : MonoBehaviour
     
     public virtual void  Attack() {
         // Looked up by name on every call; if no such object exists, .transform throws.
-        this.target = (GameObject.Find("maingameplayer")).transform;
-        var targetPos = (this.target.position - this.transform.position);
+        this.target = GameObject.Find("maingameplayer").transform;
+        var targetPos = this.target.position - this.transform.position;
         var controll = Quaternion.LookRotation(targetPos * 2);
         controll.x = 0;
         controll.z = 0;
@@ -166,13 +166,13 @@ public class gun_groundenemy : MonoBehaviour
     /// </summary>
     public virtual void  Anim() {
         if (this.model.animation.IsPlaying(this.attackAnim.name)) {
-            var fla = (GameObject)MonoBehaviour.Instantiate(this.muzzelFlash,this.muzzelFlashPosition.transform.position,this.muzzelFlashPosition.transform.rotation);
+            var fla = MonoBehaviour.Instantiate(this.muzzelFlash,this.muzzelFlashPosition.transform.position,this.muzzelFlashPosition.transform.rotation);
             GameObject.Destroy(fla,0.07f);
-            var target = (GameObject.Find("maingameplayer").transform.position - this.transform.position);
+            var target = GameObject.Find("maingameplayer").transform.position - this.transform.position;
             RaycastHit hit = new RaycastHit();
             // The ray starts 2 units above the enemy's origin; only colliders tagged "player" take
             // damage.
-            if (Physics.Raycast(this.transform.position + new Vector3(0,2,0),target,out hit) == true && hit.collider.tag == "player") {
+            if (Physics.Raycast(this.transform.position + new Vector3(0,2,0),target,out hit) && hit.collider.tag == "player") {
                 // 0.5 per hit at two shots a second is up to 1.0 health per second.
                 gameUI1.MAX_HEALTH -= 0.5f;
                 var incoming = hit.point - this.transform.position;

@@ -76,7 +76,7 @@ public class gun_groundenemy1 : MonoBehaviour
                 this.model.eulerAngles = new Vector3(0,this.model.eulerAngles.y,0);
                 // Forward step of localSpeed units per second, applied through the Rigidbody.
                 var movementDirection = this.model.TransformDirection(0,0,this.localSpeed);
-                (this.GetComponent("Rigidbody") as Rigidbody).MovePosition(new Vector3((this.GetComponent("Rigidbody") as Rigidbody).position.x,(this.GetComponent("Rigidbody") as Rigidbody).position.y,(this.GetComponent("Rigidbody") as Rigidbody).position.z) + movementDirection * Time.deltaTime);
+                this.rigidbody.MovePosition(new Vector3(this.rigidbody.position.x,this.rigidbody.position.y,this.rigidbody.position.z) + movementDirection * Time.deltaTime);
                 if (!this.model.animation.IsPlaying("Daying_on_back") && !this.model.animation.IsPlaying("MG_Die_squat") && !this.model.animation.IsPlaying("MG_Die_knocked_backward")) {
                     this.model.animation.Play(this.moveAnim.name);
                 }
@@ -91,7 +91,7 @@ public class gun_groundenemy1 : MonoBehaviour
         if (Vector3.Distance(this.model.position,this.player.position) <= this.attackDist) {
             this.localSpeed = 0;
             this.Attack();
-            (this.GetComponent("Rigidbody") as Rigidbody).constraints = RigidbodyConstraints.FreezeAll;
+            this.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
         }
         else {
             this.localSpeed = this.tempspeed;
@@ -105,8 +105,8 @@ public class gun_groundenemy1 : MonoBehaviour
     
     public virtual void  Attack() {
         // Found by name on every call; a missing object makes .transform throw.
-        this.target = (GameObject.Find("maingameplayer")).transform;
-        var targetPos = (this.target.position - this.transform.position);
+        this.target = GameObject.Find("maingameplayer").transform;
+        var targetPos = this.target.position - this.transform.position;
         var controll = Quaternion.LookRotation(targetPos * 2);
         controll.x = 0;
         controll.z = 0;
@@ -165,14 +165,14 @@ public class gun_groundenemy1 : MonoBehaviour
     /// </summary>
     public virtual void  Anim() {
         if (this.model.animation.IsPlaying(this.attackAnim.name)) {
-            var fla = (GameObject)MonoBehaviour.Instantiate(this.muzzelFlash,this.muzzelFlashPosition.transform.position,this.muzzelFlashPosition.transform.rotation);
+            var fla = MonoBehaviour.Instantiate(this.muzzelFlash,this.muzzelFlashPosition.transform.position,this.muzzelFlashPosition.transform.rotation);
             // The muzzle flash is destroyed after 0.07 s.
             GameObject.Destroy(fla,0.07f);
-            var target = (GameObject.Find("maingameplayer").transform.position - this.transform.position);
+            var target = GameObject.Find("maingameplayer").transform.position - this.transform.position;
             RaycastHit hit = new RaycastHit();
             // Cast from 2 units above the enemy toward "maingameplayer"; damage applies only to
             // colliders tagged "player".
-            if (Physics.Raycast(this.transform.position + new Vector3(0,2,0),target,out hit) == true && hit.collider.tag == "player") {
+            if (Physics.Raycast(this.transform.position + new Vector3(0,2,0),target,out hit) && hit.collider.tag == "player") {
                 // 0.9 per hit at two shots a second is up to 1.8 health per second.
                 gameUI1.MAX_HEALTH -= 0.9f;
                 var incoming = hit.point - this.transform.position;

@@ -36,11 +36,11 @@ public class menu : MonoBehaviour {
 		if (temp == 1) {
 			musicon.SetActive(true);
 			musicoff.SetActive(false);
-			AudioListener.volume = (float) 1;
+			AudioListener.volume = 1;
 		} else if (temp == 0) {
 			musicon.SetActive(false);
 			musicoff.SetActive(true);
-			AudioListener.volume = (float) 0;
+			AudioListener.volume = 0;
 		}
 		helptexture = false;
 		menubuttons.SetActive(true);
@@ -55,7 +55,7 @@ public class menu : MonoBehaviour {
 			ishelp = false;
 			Time.timeScale = 1.0f;
 		} else if (ismenu) {
-			IsQuit = !(IsQuit);
+			IsQuit = !IsQuit;
 			if (IsQuit) quitdialogue(); else {
 				backbuttondia();
 				Time.timeScale = 1;
@@ -65,11 +65,11 @@ public class menu : MonoBehaviour {
 		if (temp == 1) {
 			musicon.SetActive(true);
 			musicoff.SetActive(false);
-			AudioListener.volume = (float) 1;
+			AudioListener.volume = 1;
 		} else if (temp == 0) {
 			musicon.SetActive(false);
 			musicoff.SetActive(true);
-			AudioListener.volume = (float) 0;
+			AudioListener.volume = 0;
 		}
 		// The help button only sets helpoff in OnGUI; closing happens here in Update.
 		if (helpoff == false) backbuttondia();
@@ -82,7 +82,7 @@ public class menu : MonoBehaviour {
 	public virtual void quitdialogue() {
 		ismenu = true;
 		audio.mute = true;
-		AudioListener.volume = (float) 0;
+		AudioListener.volume = 0;
 		print(AudioListener.volume);
 		helptexture = false;
 		quittexdialgue.SetActive(true);
