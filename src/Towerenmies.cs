@@ -88,7 +88,7 @@ public class Towerenmies : MonoBehaviour {
        Vector3 direction = model.TransformDirection(0, 0, localSpeed);
        
        // Moves localSpeed units per second forward; at 9 and 0.02 s per frame, that is 0.18 units.
-       rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + direction * Time.deltaTime);
+       rigidbody.MovePosition(rigidbody.position + direction * Time.deltaTime);
 	    
 		
 	   model.animation.Play(moveAnim.name);
@@ -154,7 +154,7 @@ public class Towerenmies : MonoBehaviour {
        rigidbody.constraints = RigidbodyConstraints.FreezeAll;
        
        
-       rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + direction * Time.deltaTime);
+       rigidbody.MovePosition(rigidbody.position + direction * Time.deltaTime);
        
        
      model.animation.Stop(moveAnim.name);

@@ -88,13 +88,12 @@ public class gameplay : MonoBehaviour {
 		// Only colliders within 500 units register; a miss still plays the shot sound, animation
 		// and muzzle flash.
 		if (Physics.Raycast (ray, out hit, 500)) {
-			var cubepostion = cube.transform.position;
-			Debug.DrawLine (cubepostion, hit.point, Color.blue);
+			Debug.DrawLine (cube.transform.position, hit.point, Color.blue);
 		
 		
 			if (hit.collider.tag == "Enemy1") {
 				hit.collider.gameObject.animation.Play (enemydeathanim.name, PlayMode.StopAll);
-				var Blood1 = Instantiate (blood, hit.point, transform.rotation);
+				Instantiate (blood, hit.point, transform.rotation);
 				audio.PlayOneShot (enemyhitsound, 2);
 				// The 1.1 s delay leaves time for the death clip before removal; the counter rises
 				// 1.5 s after the hit.
@@ -103,7 +102,7 @@ public class gameplay : MonoBehaviour {
 			}
 			if (hit.collider.tag == "TowerEnemy") {
 				var Blood2 = (GameObject)Instantiate (LauncherRegdoll, hit.point, hit.transform.rotation);
-				var Blood1 = Instantiate (blood, hit.point, transform.rotation);
+				Instantiate (blood, hit.point, transform.rotation);
 				audio.PlayOneShot (enemyhitsound, 2);
 				// The original is removed at once and replaced by a LauncherRegdoll copy at the
 				// hit point, which is removed after 15 s.
@@ -113,21 +112,21 @@ public class gameplay : MonoBehaviour {
 			}
 			if (hit.collider.tag == "GunEnemy") {
 				hit.collider.gameObject.animation.Play (gunenemydeath.name, PlayMode.StopAll);
-				var Blood1 = Instantiate (blood, hit.point, transform.rotation);
+				Instantiate (blood, hit.point, transform.rotation);
 				audio.PlayOneShot (enemyhitsound, 2);
 				Destroy (hit.collider.gameObject, 1.12f);
 				Invoke ("enemycountin", 1.5f);
 			}
 			if (hit.collider.tag == "GunEnemy1") {
 				hit.collider.gameObject.animation.Play (gunenemydeath2.name, PlayMode.StopAll);
-				var Blood1 = Instantiate (blood, hit.point, transform.rotation);
+				Instantiate (blood, hit.point, transform.rotation);
 				audio.PlayOneShot (enemyhitsound, 2);
 				Destroy (hit.collider.gameObject, 0.5f);
 				Invoke ("enemycountin", 1.5f);
 			}
 			if (hit.collider.tag == "firethru") {
 				hit.collider.gameObject.animation.Play (gunenemydeath3.name, PlayMode.StopAll);
-				var Blood1 = Instantiate (blood, hit.point, transform.rotation);
+				Instantiate (blood, hit.point, transform.rotation);
 				audio.PlayOneShot (enemyhitsound, 2);
 				Destroy (hit.collider.gameObject, 1.12f);
 				Invoke ("enemycountin", 1.5f);
@@ -165,7 +164,7 @@ public class gameplay : MonoBehaviour {
 					) {
 					
 						go.gameObject.animation.Play (gunenemydeath.name, PlayMode.StopAll);
-						var Blood1 = Instantiate (blood, hit.point, transform.rotation);
+						Instantiate (blood, hit.point, transform.rotation);
 						audio.PlayOneShot (enemyhitsound, 2);
 						Destroy (go.gameObject, 1f);
 						// Each matched enemy schedules another call; several pending calls under
@@ -176,7 +175,7 @@ public class gameplay : MonoBehaviour {
 					} else if (go.gameObject.name == ("explosion enemy4")) {
 					
 						go.gameObject.animation.Play (gunenemydeath3.name, PlayMode.StopAll);
-						var Blood1 = Instantiate (blood, hit.point, transform.rotation);
+						Instantiate (blood, hit.point, transform.rotation);
 						audio.PlayOneShot (enemyhitsound, 2);
 						Destroy (go.gameObject, 1f);
 						Invoke ("explosionenemycount", 1.5f);
@@ -184,7 +183,7 @@ public class gameplay : MonoBehaviour {
 				)||go.gameObject.name == ("explosion enemy6")) {
 					
 						go.gameObject.animation.Play (enemydeathanim.name, PlayMode.StopAll);
-						var Blood1 = Instantiate (blood, hit.point, transform.rotation);
+						Instantiate (blood, hit.point, transform.rotation);
 						audio.PlayOneShot (enemyhitsound, 2);
 						Destroy (go.gameObject, 1f);
 						Invoke ("explosionenemycount", 1.5f);
@@ -213,7 +212,7 @@ public class gameplay : MonoBehaviour {
 					) {
 					
 						go.gameObject.animation.Play (gunenemydeath.name, PlayMode.StopAll);
-						var Blood1 = Instantiate (blood, hit.point, transform.rotation);
+						Instantiate (blood, hit.point, transform.rotation);
 						audio.PlayOneShot (enemyhitsound, 2);
 						Destroy (go.gameObject, 1f);
 						Invoke ("explosionenemycount", 1.5f);	
@@ -222,7 +221,7 @@ public class gameplay : MonoBehaviour {
 				)||go.gameObject.name == ("explosion2 enemy4 set 4")) {
 					
 						go.gameObject.animation.Play (gunenemydeath3.name, PlayMode.StopAll);
-						var Blood1 = Instantiate (blood, hit.point, transform.rotation);
+						Instantiate (blood, hit.point, transform.rotation);
 						audio.PlayOneShot (enemyhitsound, 2);
 						Destroy (go.gameObject, 1f);
 						Invoke ("explosionenemycount", 1.5f);
@@ -231,7 +230,7 @@ public class gameplay : MonoBehaviour {
 				) || go.gameObject.name == ("explosion2 enemy5 set 4")||go.gameObject.name == ("explosion2 enemy6 set 4")) {
 					
 						go.gameObject.animation.Play (enemydeathanim.name, PlayMode.StopAll);
-						var Blood1 = Instantiate (blood, hit.point, transform.rotation);
+						Instantiate (blood, hit.point, transform.rotation);
 						audio.PlayOneShot (enemyhitsound, 2);
 						Destroy (go.gameObject, 1f);
 						Invoke ("explosionenemycount", 1.5f);
@@ -261,7 +260,7 @@ public class gameplay : MonoBehaviour {
 					) {
 					
 						go.gameObject.animation.Play (gunenemydeath.name, PlayMode.StopAll);
-						var Blood1 = Instantiate (blood, hit.point, transform.rotation);
+						Instantiate (blood, hit.point, transform.rotation);
 						audio.PlayOneShot (enemyhitsound, 2);
 						Destroy (go.gameObject, 1f);
 						Invoke ("explosionenemycount", 1.5f);	
@@ -270,7 +269,7 @@ public class gameplay : MonoBehaviour {
 				) || go.gameObject.name == ("explosion enemy4 set 5")) {
 					
 						go.gameObject.animation.Play (gunenemydeath3.name, PlayMode.StopAll);
-						var Blood1 = Instantiate (blood, hit.point, transform.rotation);
+						Instantiate (blood, hit.point, transform.rotation);
 						audio.PlayOneShot (enemyhitsound, 2);
 						Destroy (go.gameObject, 1f);
 						Invoke ("explosionenemycount", 1.5f);
@@ -280,7 +279,7 @@ public class gameplay : MonoBehaviour {
 				||go.gameObject.name == ("explosion enemy6 set 5")) {
 					
 						go.gameObject.animation.Play (enemydeathanim.name, PlayMode.StopAll);
-						var Blood1 = Instantiate (blood, hit.point, transform.rotation);
+						Instantiate (blood, hit.point, transform.rotation);
 						audio.PlayOneShot (enemyhitsound, 2);
 						Destroy (go.gameObject, 1f);
 						Invoke ("explosionenemycount", 1.5f);

@@ -22,10 +22,8 @@ public class gameplaystart : MonoBehaviour {
   {
 		// Font size scales with screen width; on a 1000 px wide screen it is 35.
 		guiSkin.customStyles [9].fontSize = (int)(Screen.width * 0.035f);
-		float alhpa = 0;
-
 		var tempColor = oneText.color;
-		tempColor.a = alhpa;
+		tempColor.a = 0;
 		oneText.color = tempColor;
 		// Characters are appended one per letterPause seconds by TypeText, so this message takes
 		// its length times 0.05 s to appear.
@@ -65,9 +63,8 @@ public class gameplaystart : MonoBehaviour {
 		// fade to 0.5 alpha takes 100 calls, not 100 frames.
 		if (ForTex < 0.5f) {
 			ForTex += 0.005f;
-			float alhpa = ForTex;
 			var tempColor = oneText.color;
-			tempColor.a = alhpa;
+			tempColor.a = ForTex;
 			oneText.color = tempColor;
 			// Scheduled on each fade call; any of them sets showbutton after 2 s.
 			Invoke ("movejeep", 2);

@@ -77,7 +77,7 @@ public class gun_groundenemy : MonoBehaviour
                 // localSpeed is in units per second along the model's forward; it is 0 while in
                 // range.
                 var movementDirection = this.model.TransformDirection(0,0,this.localSpeed);
-                this.rigidbody.MovePosition(new Vector3(this.rigidbody.position.x,this.rigidbody.position.y,this.rigidbody.position.z) + movementDirection * Time.deltaTime);
+                this.rigidbody.MovePosition(this.rigidbody.position + movementDirection * Time.deltaTime);
                 if (!this.model.animation.IsPlaying("Daying_on_back") && !this.model.animation.IsPlaying("MG_Die_squat")) {
                     this.model.animation.Play(this.moveAnim.name);
                 }
@@ -169,7 +169,7 @@ public class gun_groundenemy : MonoBehaviour
             var fla = MonoBehaviour.Instantiate(this.muzzelFlash,this.muzzelFlashPosition.transform.position,this.muzzelFlashPosition.transform.rotation);
             GameObject.Destroy(fla,0.07f);
             var target = GameObject.Find("maingameplayer").transform.position - this.transform.position;
-            RaycastHit hit = new RaycastHit();
+            RaycastHit hit;
             // The ray starts 2 units above the enemy's origin; only colliders tagged "player" take
             // damage.
             if (Physics.Raycast(this.transform.position + new Vector3(0,2,0),target,out hit) && hit.collider.tag == "player") {

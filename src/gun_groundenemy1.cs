@@ -76,7 +76,7 @@ public class gun_groundenemy1 : MonoBehaviour
                 this.model.eulerAngles = new Vector3(0,this.model.eulerAngles.y,0);
                 // Forward step of localSpeed units per second, applied through the Rigidbody.
                 var movementDirection = this.model.TransformDirection(0,0,this.localSpeed);
-                this.rigidbody.MovePosition(new Vector3(this.rigidbody.position.x,this.rigidbody.position.y,this.rigidbody.position.z) + movementDirection * Time.deltaTime);
+                this.rigidbody.MovePosition(this.rigidbody.position + movementDirection * Time.deltaTime);
                 if (!this.model.animation.IsPlaying("Daying_on_back") && !this.model.animation.IsPlaying("MG_Die_squat") && !this.model.animation.IsPlaying("MG_Die_knocked_backward")) {
                     this.model.animation.Play(this.moveAnim.name);
                 }
@@ -169,7 +169,7 @@ public class gun_groundenemy1 : MonoBehaviour
             // The muzzle flash is destroyed after 0.07 s.
             GameObject.Destroy(fla,0.07f);
             var target = GameObject.Find("maingameplayer").transform.position - this.transform.position;
-            RaycastHit hit = new RaycastHit();
+            RaycastHit hit;
             // Cast from 2 units above the enemy toward "maingameplayer"; damage applies only to
             // colliders tagged "player".
             if (Physics.Raycast(this.transform.position + new Vector3(0,2,0),target,out hit) && hit.collider.tag == "player") {

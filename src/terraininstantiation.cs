@@ -45,9 +45,7 @@ public class terraininstantiation : MonoBehaviour
 		// First segment z: -3.7 + 638.875 = 635.175.
 		endPoint += other;
 		
-		var lasttrack = Instantiate(Track[rand],new Vector3(position.x,  position.y,  endPoint), Quaternion.identity);
-		GameObject lasttrack1 = lasttrack as GameObject;
-		SecondTrack = lasttrack1 as GameObject;
+		SecondTrack = Instantiate(Track[rand],new Vector3(position.x,  position.y,  endPoint), Quaternion.identity) as GameObject;
 		
 			// The finish-line trigger sits 530 short of the new segment's z, e.g. 635.175 - 530 =
 			// 105.175 for the first; reaching it spawns the next segment.
@@ -71,17 +69,13 @@ public class terraininstantiation : MonoBehaviour
 		
 		if(trackBool==true){
 		 Destroy(SecondTrack);
-		var lasttrack = Instantiate(Track[rand1],new Vector3(position.x,  position.y,  endPoint), Quaternion.identity);
-		GameObject lasttrack1 = lasttrack as GameObject;
-		SecondTrack = lasttrack1 as GameObject;
+		SecondTrack = Instantiate(Track[rand1],new Vector3(position.x,  position.y,  endPoint), Quaternion.identity) as GameObject;
 			}
 		else{
 		 // When trackBool is false FirstTrack is replaced; the first such trigger removes the
 		 // inspector-assigned FirstTrack.
 		 Destroy(FirstTrack);
-		var firsttrack = Instantiate(Track[rand1],new Vector3(position.x,  position.y,  endPoint), Quaternion.identity);
-		GameObject firsttrack1 = firsttrack as GameObject;
-		FirstTrack = firsttrack1 as GameObject;
+		FirstTrack = Instantiate(Track[rand1],new Vector3(position.x,  position.y,  endPoint), Quaternion.identity) as GameObject;
 		firstTrackStatus = true;
 		}
 		

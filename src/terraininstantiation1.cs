@@ -61,9 +61,7 @@ public class terraininstantiation1 : MonoBehaviour
 		}
 		endPoint += other;
 		
-		var lasttrack = Instantiate(Track[rand],new Vector3(position.x,  position.y,  endPoint), Quaternion.identity);
-		GameObject lasttrack1 = lasttrack as GameObject;
-		SecondTrack = lasttrack1 as GameObject;
+		SecondTrack = Instantiate(Track[rand],new Vector3(position.x,  position.y,  endPoint), Quaternion.identity) as GameObject;
 		// Cleared so the batch is built once; setting the flag again builds three more.
 		terrainmaking = false;
 		}
@@ -84,9 +82,7 @@ public class terraininstantiation1 : MonoBehaviour
 			}
 			endPoint += other;
 		
-		var lasttrack2 = Instantiate(Track[rand2],new Vector3(position.x,  position.y,  endPoint + 800), Quaternion.identity);
-		GameObject lasttrack3 = lasttrack2 as GameObject;
-		SecondTrack = lasttrack3 as GameObject;
+		SecondTrack = Instantiate(Track[rand2],new Vector3(position.x,  position.y,  endPoint + 800), Quaternion.identity) as GameObject;
 
 		terrainmaking2 = false;
 		}
