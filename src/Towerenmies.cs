@@ -254,7 +254,7 @@ public class Towerenmies : MonoBehaviour {
 			if(Physics.Raycast(transform.position+new Vector3(0,0.5f,0),fwd,out shootHit) && shootHit.collider.tag=="player"){
             
              // At one tick per 0.5 s, a hit every tick drains 1.6 health per second.
-             gameUI1.MAX_HEALTH-=0.8f;
+             gameUI1.playerHealth-=0.8f;
 		    
             Vector3 longnormal =shootHit.point-transform.position;
             // The reflected ray is used only for Scene-view debug lines.

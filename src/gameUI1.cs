@@ -10,7 +10,7 @@ public class gameUI1 : MonoBehaviour {
 	public GUISkin guiSkin;
 	public Texture pause;
 	public static bool lose;
-	public static float MAX_HEALTH = 1000;
+	public static float playerHealth = 1000;
 	public static float currentHealth = 102;
 	public static float INITIAL_HEALTH = 1000;
 	private float clockFGMaxWidth;
@@ -67,7 +67,7 @@ public class gameUI1 : MonoBehaviour {
 		// A high layer lets the death clip override movement clips playing on lower layers.
 		myplayer.animation[playerdeath.name].layer = 21;
 		currentHealth = 102;
-		MAX_HEALTH = 1000;
+		playerHealth = 1000;
 		// Sizes follow screen height only; at 720 pixels the bar frame is 240 by 102.
 		btnHealthWidth = (int) (Screen.height * 0.3345f);
 		btnHealthHeight = (int) (Screen.height * 0.143f);
@@ -88,8 +88,8 @@ public class gameUI1 : MonoBehaviour {
 				Time.timeScale = 1;
 			}
 		}
-		// MAX_HEALTH holds the live health value; death starts once it drops below zero.
-		if (MAX_HEALTH < 0) {
+		// Death starts once the hero's health drops below zero.
+		if (playerHealth < 0) {
 			myplayer.animation.Play(playerdeath.name);
 			// lose marks the death, so its sound and the game-over call are queued once.
 			if (lose == false) {
@@ -106,13 +106,13 @@ public class gameUI1 : MonoBehaviour {
 		GUI.skin = guiSkin;
 		// Full health is 1000; at 720 height, 240 / 1.23 gives about 195, drawn as 175 after the
 		// 20 inset.
-		if (MAX_HEALTH == INITIAL_HEALTH) newBarWidth = MAX_HEALTH / 1000 * btnHealthWidth / 1.23f; else {
-			currentHealth = MAX_HEALTH;
+		if (playerHealth == INITIAL_HEALTH) newBarWidth = playerHealth / 1000 * btnHealthWidth / 1.23f; else {
+			currentHealth = playerHealth;
 			newBarWidth = currentHealth / 1000 * btnHealthWidth / 1.23f;
 		}
 		if (IsPause == false && gameOver == false && missionfailcheck == false && missioncompletecheck == false) {
 			GUI.DrawTexture(new Rect(Screen.width * 0.01f, Screen.height * 0.039f, btnHealthWidth + 25, btnHealthHeight), clockBG);
-			if (MAX_HEALTH > 0) GUI.DrawTexture(new Rect(Screen.width * 0.079f, Screen.height * 0.13f, newBarWidth - 20, btnHealthHeight - (btnHealthHeight * 1.2f)), clockFG);
+			if (playerHealth > 0) GUI.DrawTexture(new Rect(Screen.width * 0.079f, Screen.height * 0.13f, newBarWidth - 20, btnHealthHeight - (btnHealthHeight * 1.2f)), clockFG);
 		}
 	}
 	public virtual void sniperViewTrue() {

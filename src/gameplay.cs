@@ -286,9 +286,8 @@ public class gameplay : MonoBehaviour {
 					}
 				}
 			} else if (hit.collider.tag == "health") {
-				// Sets the static maximum in gameUI1 to 1000; the picked-up object disappears
-				// after 1.1 s.
-				gameUI1.MAX_HEALTH = 1000;
+				// Restores the hero's health to full; the picked-up object disappears after 1.1 s.
+				gameUI1.playerHealth = 1000;
 				Destroy (hit.collider.gameObject, 1.1f);
 			}
 		}

@@ -174,7 +174,7 @@ public class gun_groundenemy : MonoBehaviour
             // damage.
             if (Physics.Raycast(this.transform.position + new Vector3(0,2,0),target,out hit) && hit.collider.tag == "player") {
                 // 0.5 per hit at two shots a second is up to 1.0 health per second.
-                gameUI1.MAX_HEALTH -= 0.5f;
+                gameUI1.playerHealth -= 0.5f;
                 var incoming = hit.point - this.transform.position;
                 var reflect = Vector3.Reflect(incoming,hit.normal);
                 Debug.DrawLine(this.transform.position,hit.point,Color.red);

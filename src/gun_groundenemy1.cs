@@ -174,7 +174,7 @@ public class gun_groundenemy1 : MonoBehaviour
             // colliders tagged "player".
             if (Physics.Raycast(this.transform.position + new Vector3(0,2,0),target,out hit) && hit.collider.tag == "player") {
                 // 0.9 per hit at two shots a second is up to 1.8 health per second.
-                gameUI1.MAX_HEALTH -= 0.9f;
+                gameUI1.playerHealth -= 0.9f;
                 var incoming = hit.point - this.transform.position;
                 var reflect = Vector3.Reflect(incoming,hit.normal);
                 Debug.DrawLine(this.transform.position,hit.point,Color.red);

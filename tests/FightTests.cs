@@ -16,9 +16,9 @@ public class FightTests {
 		hero.position = new Vector3(-10, 2, -370);
 		Game.Then("wait 1");
 		hero.position = new Vector3(-10, 2, -410);
-		var health = gameUI1.MAX_HEALTH;
+		var health = gameUI1.playerHealth;
 		Game.Then("wait 2");
-		return (health - gameUI1.MAX_HEALTH) / damage;
+		return (health - gameUI1.playerHealth) / damage;
 	}
 
 	static GameObject Extra(string name, string tag) {
@@ -45,9 +45,9 @@ public class FightTests {
 		Assert.Contains("created ragdoll", tower);
 		Assert.Contains("removed TowerEnemy target", tower);
 		Assert.Contains("label \" 5\"", tower);
-		gameUI1.MAX_HEALTH = 400;
+		gameUI1.playerHealth = 400;
 		Game.Then(Fire);
-		Assert.Equal(1000, gameUI1.MAX_HEALTH);
+		Assert.Equal(1000, gameUI1.playerHealth);
 		Assert.Contains("removed health target", Game.Then("wait 2"));
 		var barrel = Game.Then(Fire, "wait 2");
 		Assert.Contains("created drumexplosion", barrel);
@@ -106,7 +106,7 @@ public class FightTests {
 	[Fact]
 	public void HealthBarIsDrawnFromTheLiveHealth() {
 		Assert.Contains("texture healthbar (101, 94, 175, -20)", Game.Play("jeep", "wait 0.02"));
-		gameUI1.MAX_HEALTH = 500;
+		gameUI1.playerHealth = 500;
 		Assert.Contains("texture healthbar (101, 94, 78, -20)", Game.Then("wait 0.02"));
 	}
 
@@ -117,9 +117,9 @@ public class FightTests {
 		var o = Game.Then("key Escape");
 		foreach (var s in new[] { "hidden pausebutton", "shown pausescreen", "time scale 0" }) Assert.Contains(s, o);
 		Assert.False(Game.Script<HeroAiming>("maingameplayer").enabled);
-		var health = gameUI1.MAX_HEALTH;
+		var health = gameUI1.playerHealth;
 		o = Game.Then("wait 2");
-		Assert.Equal(health, gameUI1.MAX_HEALTH);
+		Assert.Equal(health, gameUI1.playerHealth);
 		o = Game.Then("key Escape");
 		foreach (var s in new[] { "shown pausebutton", "hidden pausescreen", "time scale 1", "listener volume 1" }) Assert.Contains(s, o);
 		Assert.True(Game.Script<HeroAiming>("maingameplayer").enabled);
@@ -128,7 +128,7 @@ public class FightTests {
 	[Fact]
 	public void DeathPlaysItsClipAndShowsGameOverTwoSecondsLater() {
 		Game.Play("jeep", "wait 0.02");
-		gameUI1.MAX_HEALTH = -1;
+		gameUI1.playerHealth = -1;
 		var o = Game.Then("wait 1.9");
 		Assert.Contains("maingameplayer plays clip death", o);
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(o, "maingameplayer sounds playerdeath"));
@@ -167,18 +167,18 @@ public class FightTests {
 		Assert.Contains(soldier + " plays clip run", o);
 		Assert.Contains(soldier + " plays clip fire", o);
 		Assert.InRange(Vector3.Distance(Game.At(soldier), Game.At(soldier + " point")), 0, 5);
-		var hits = (1000 - gameUI1.MAX_HEALTH) / damage;
+		var hits = (1000 - gameUI1.playerHealth) / damage;
 		Assert.InRange(hits, 4, 8);
 		Assert.Equal(System.Math.Round(hits), hits, 2);
 		Assert.InRange(HitsAfterTheHeroLeavesAndComesBack(damage), 3, 5);
 		GameObject.Find(soldier).tag = "firethru";
 		Aim(soldier, -450);
 		o = Game.Then(Fire);
-		var health = gameUI1.MAX_HEALTH;
+		var health = gameUI1.playerHealth;
 		o += Game.Then("wait 1");
 		Assert.Contains(soldier + " plays clip MG_Die_belly", o);
 		Assert.DoesNotContain(soldier + " plays clip fire", o);
-		Assert.Equal(health, gameUI1.MAX_HEALTH);
+		Assert.Equal(health, gameUI1.playerHealth);
 	}
 
 	[Fact]
@@ -187,7 +187,7 @@ public class FightTests {
 		GameObject.Find("soldier 1 point").transform.position = new Vector3(-16, 2, -460);
 		GameObject.Find("tower enemy").SetActive(false);
 		var o = Game.Then("wait 3");
-		Assert.Equal(1000, gameUI1.MAX_HEALTH);
+		Assert.Equal(1000, gameUI1.playerHealth);
 		Assert.True(o.IndexOf("soldier 1 plays clip stand_belly") < o.IndexOf("soldier 1 plays clip idle"));
 		Assert.DoesNotContain("soldier 1 plays clip fire", o);
 	}
@@ -199,11 +199,11 @@ public class FightTests {
 		var o = Game.Then("wait 11");
 		Assert.Contains("tower enemy plays clip climb", o);
 		Assert.InRange(Game.At("tower enemy").y, 11, 14.5f);
-		Assert.Equal(1000, gameUI1.MAX_HEALTH);
+		Assert.Equal(1000, gameUI1.playerHealth);
 		o = Game.Then("wait 2");
 		Assert.Equal(new Vector3(-33.20292f, 19.27085f, -422.7543f).ToString(), Game.At("tower enemy").ToString());
 		Assert.Contains("tower enemy plays clip fire", o);
-		var hits = (1000 - gameUI1.MAX_HEALTH) / 0.8f;
+		var hits = (1000 - gameUI1.playerHealth) / 0.8f;
 		Assert.InRange(hits, 1, 4);
 		Assert.Equal(System.Math.Round(hits), hits, 2);
 		Assert.InRange(HitsAfterTheHeroLeavesAndComesBack(0.8f), 3, 5);
@@ -217,6 +217,6 @@ public class FightTests {
 		var o = Game.Then("wait 14");
 		Assert.Contains("tower enemy plays clip idle", o);
 		Assert.DoesNotContain("tower enemy plays clip fire", o);
-		Assert.Equal(1000, gameUI1.MAX_HEALTH);
+		Assert.Equal(1000, gameUI1.playerHealth);
 	}
 }
