@@ -67,7 +67,7 @@ public class gameUI1 : MonoBehaviour {
 		// A high layer lets the death clip override movement clips playing on lower layers.
 		myplayer.animation[playerdeath.name].layer = 21;
 		currentHealth = 102;
-		playerHealth = 1000;
+		playerHealth = INITIAL_HEALTH;
 		// Sizes follow screen height only; at 720 pixels the bar frame is 240 by 102.
 		btnHealthWidth = (int) (Screen.height * 0.3345f);
 		btnHealthHeight = (int) (Screen.height * 0.143f);
@@ -106,9 +106,9 @@ public class gameUI1 : MonoBehaviour {
 		GUI.skin = guiSkin;
 		// Full health is 1000; at 720 height, 240 / 1.23 gives about 195, drawn as 175 after the
 		// 20 inset.
-		if (playerHealth == INITIAL_HEALTH) newBarWidth = playerHealth / 1000 * btnHealthWidth / 1.23f; else {
+		if (playerHealth == INITIAL_HEALTH) newBarWidth = playerHealth / INITIAL_HEALTH * btnHealthWidth / 1.23f; else {
 			currentHealth = playerHealth;
-			newBarWidth = currentHealth / 1000 * btnHealthWidth / 1.23f;
+			newBarWidth = currentHealth / INITIAL_HEALTH * btnHealthWidth / 1.23f;
 		}
 		if (IsPause == false && gameOver == false && missionfailcheck == false && missioncompletecheck == false) {
 			GUI.DrawTexture(new Rect(Screen.width * 0.01f, Screen.height * 0.039f, btnHealthWidth + 25, btnHealthHeight), clockBG);

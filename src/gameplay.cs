@@ -287,7 +287,7 @@ public class gameplay : MonoBehaviour {
 				}
 			} else if (hit.collider.tag == "health") {
 				// Restores the hero's health to full; the picked-up object disappears after 1.1 s.
-				gameUI1.playerHealth = 1000;
+				gameUI1.playerHealth = gameUI1.INITIAL_HEALTH;
 				Destroy (hit.collider.gameObject, 1.1f);
 			}
 		}
