@@ -241,9 +241,9 @@ public class Towerenmies : MonoBehaviour {
 		
 		if(model.animation.IsPlaying(attackAnim.name)){
 
-			var enmeyMuzzelFlash = Object.Instantiate(muzzelFlash,muzzelFlashPosition.transform.position,muzzelFlashPosition.transform.rotation);
+			var flash = Object.Instantiate(muzzelFlash,muzzelFlashPosition.transform.position,muzzelFlashPosition.transform.rotation);
 			
-			Object.Destroy(enmeyMuzzelFlash,.07f);
+			Object.Destroy(flash,.07f);
 			
 			// Fires only on ticks when the attack clip is playing, starting the ray 0.5 up from
 			// the pivot.
@@ -256,9 +256,9 @@ public class Towerenmies : MonoBehaviour {
              // At one tick per 0.5 s, a hit every tick drains 1.6 health per second.
              gameUI1.playerHealth-=0.8f;
 		    
-            Vector3 longnormal =shootHit.point-transform.position;
+            Vector3 incoming =shootHit.point-transform.position;
             // The reflected ray is used only for Scene-view debug lines.
-            Vector3 rayReturnVec =Vector3.Reflect(longnormal, shootHit.normal);
+            Vector3 rayReturnVec =Vector3.Reflect(incoming, shootHit.normal);
             
             Debug.DrawLine(transform.position,shootHit.point,Color.red);
             Debug.DrawRay(shootHit.point,rayReturnVec,Color.green);

@@ -101,13 +101,13 @@ public class gameplay : MonoBehaviour {
 				Invoke ("enemycountin", 1.5f);
 			}
 			if (hit.collider.tag == "TowerEnemy") {
-				var Blood2 = (GameObject)Instantiate (LauncherRegdoll, hit.point, hit.transform.rotation);
+				var ragdoll = Instantiate (LauncherRegdoll, hit.point, hit.transform.rotation);
 				Instantiate (blood, hit.point, transform.rotation);
 				audio.PlayOneShot (enemyhitsound, 2);
 				// The original is removed at once and replaced by a LauncherRegdoll copy at the
 				// hit point, which is removed after 15 s.
 				Destroy (hit.collider.gameObject, 0);
-				Destroy (Blood2.gameObject, 15);
+				Destroy (ragdoll, 15);
 				Invoke ("enemycountin", 1.5f);
 			}
 			if (hit.collider.tag == "GunEnemy") {
@@ -132,21 +132,21 @@ public class gameplay : MonoBehaviour {
 				Invoke ("enemycountin", 1.5f);
 			}
 			if (hit.collider.tag == "tree") {
-				var fireeffctpart = Instantiate (fireeffctparticle, hit.point, hit.transform.rotation);
+				var effect = Instantiate (fireeffctparticle, hit.point, hit.transform.rotation);
 			
-				Destroy (fireeffctpart, 15);
+				Destroy (effect, 15);
 			}
 
 
 			if (hit.collider.tag == "metal") {
-				var fireeffctpart = Instantiate (metal, hit.point, hit.transform.rotation);
+				var effect = Instantiate (metal, hit.point, hit.transform.rotation);
 				audio.PlayOneShot (metalsound, 2);
-				Destroy (fireeffctpart, 2);
+				Destroy (effect, 2);
 			}
 			if (hit.collider.tag == "explosion") {
-				var fireeffctpart = Instantiate (drumexplosion, hit.point, hit.transform.rotation);
+				var effect = Instantiate (drumexplosion, hit.point, hit.transform.rotation);
 				audio.PlayOneShot (explosionsound, 2);
-				Destroy (fireeffctpart, 20);
+				Destroy (effect, 20);
 			
 				// Every object tagged "tag1" is scanned, but only these exact names react; others
 				// with the tag are left alone.
@@ -192,9 +192,9 @@ public class gameplay : MonoBehaviour {
 			}
 
 			if (hit.collider.tag == "explosion2") {
-				var fireeffctpart = Instantiate (drumexplosion, hit.point, hit.transform.rotation);
+				var effect = Instantiate (drumexplosion, hit.point, hit.transform.rotation);
 				audio.PlayOneShot (explosionsound, 2);
-				Destroy (fireeffctpart, 20);
+				Destroy (effect, 20);
 				enemyArray3 = GameObject.FindGameObjectsWithTag ("tag2");
 				foreach (var go in enemyArray3
 			) {
@@ -238,9 +238,9 @@ public class gameplay : MonoBehaviour {
 				}
 			}
 			if (hit.collider.tag == "oilcan1") {
-				var fireeffctpart = Instantiate (drumexplosion, hit.point, hit.transform.rotation);
+				var effect = Instantiate (drumexplosion, hit.point, hit.transform.rotation);
 				audio.PlayOneShot (explosionsound, 2);
-				Destroy (fireeffctpart, 20);
+				Destroy (effect, 20);
 				// Reuses the "tag1" tag with different object names than the "explosion" branch,
 				// so the name list decides which group dies.
 				enemyArray3 = GameObject.FindGameObjectsWithTag ("tag1");
@@ -293,9 +293,9 @@ public class gameplay : MonoBehaviour {
 		}
 		// The muzzle flash is skipped in sniper view and otherwise lives 0.07 s.
 		if (SmoothLookAt.issnipper == false) {
-			var Blood1 = Instantiate (muzzelFlash, muzzelFlashPosition.transform.position, muzzelFlashPosition.transform.rotation);
+			var flash = Instantiate (muzzelFlash, muzzelFlashPosition.transform.position, muzzelFlashPosition.transform.rotation);
 							
-			Destroy (Blood1, 0.07f);
+			Destroy (flash, 0.07f);
 		}
 	}
 	

@@ -108,11 +108,11 @@ public class gun_groundenemy : MonoBehaviour
     public virtual void  Attack() {
         // Looked up by name on every call; if no such object exists, .transform throws.
         this.target = GameObject.Find("maingameplayer").transform;
-        var targetPos = this.target.position - this.transform.position;
-        var controll = Quaternion.LookRotation(targetPos * 2);
-        controll.x = 0;
-        controll.z = 0;
-        this.transform.rotation = controll;
+        var direction = this.target.position - this.transform.position;
+        var rotation = Quaternion.LookRotation(direction * 2);
+        rotation.x = 0;
+        rotation.z = 0;
+        this.transform.rotation = rotation;
         this.model.animation.Stop(this.moveAnim.name);
         this.model.animation[this.attackAnim.name].speed = 0.7f;
         // Shoots only while the two positions are between 10 and 45 units apart; otherwise it
@@ -166,13 +166,13 @@ public class gun_groundenemy : MonoBehaviour
     /// </summary>
     public virtual void  Anim() {
         if (this.model.animation.IsPlaying(this.attackAnim.name)) {
-            var fla = MonoBehaviour.Instantiate(this.muzzelFlash,this.muzzelFlashPosition.transform.position,this.muzzelFlashPosition.transform.rotation);
-            GameObject.Destroy(fla,0.07f);
-            var target = GameObject.Find("maingameplayer").transform.position - this.transform.position;
+            var flash = MonoBehaviour.Instantiate(this.muzzelFlash,this.muzzelFlashPosition.transform.position,this.muzzelFlashPosition.transform.rotation);
+            GameObject.Destroy(flash,0.07f);
+            var direction = GameObject.Find("maingameplayer").transform.position - this.transform.position;
             RaycastHit hit;
             // The ray starts 2 units above the enemy's origin; only colliders tagged "player" take
             // damage.
-            if (Physics.Raycast(this.transform.position + new Vector3(0,2,0),target,out hit) && hit.collider.tag == "player") {
+            if (Physics.Raycast(this.transform.position + new Vector3(0,2,0),direction,out hit) && hit.collider.tag == "player") {
                 // 0.5 per hit at two shots a second is up to 1.0 health per second.
                 gameUI1.playerHealth -= 0.5f;
                 var incoming = hit.point - this.transform.position;

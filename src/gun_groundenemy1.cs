@@ -106,11 +106,11 @@ public class gun_groundenemy1 : MonoBehaviour
     public virtual void  Attack() {
         // Found by name on every call; a missing object makes .transform throw.
         this.target = GameObject.Find("maingameplayer").transform;
-        var targetPos = this.target.position - this.transform.position;
-        var controll = Quaternion.LookRotation(targetPos * 2);
-        controll.x = 0;
-        controll.z = 0;
-        this.transform.rotation = controll;
+        var direction = this.target.position - this.transform.position;
+        var rotation = Quaternion.LookRotation(direction * 2);
+        rotation.x = 0;
+        rotation.z = 0;
+        this.transform.rotation = rotation;
         this.model.animation.Stop(this.moveAnim.name);
         this.model.animation[this.attackAnim.name].speed = 0.7f;
         // Fires only when the two positions are more than 10 and less than 45 units apart; else it
@@ -165,14 +165,14 @@ public class gun_groundenemy1 : MonoBehaviour
     /// </summary>
     public virtual void  Anim() {
         if (this.model.animation.IsPlaying(this.attackAnim.name)) {
-            var fla = MonoBehaviour.Instantiate(this.muzzelFlash,this.muzzelFlashPosition.transform.position,this.muzzelFlashPosition.transform.rotation);
+            var flash = MonoBehaviour.Instantiate(this.muzzelFlash,this.muzzelFlashPosition.transform.position,this.muzzelFlashPosition.transform.rotation);
             // The muzzle flash is destroyed after 0.07 s.
-            GameObject.Destroy(fla,0.07f);
-            var target = GameObject.Find("maingameplayer").transform.position - this.transform.position;
+            GameObject.Destroy(flash,0.07f);
+            var direction = GameObject.Find("maingameplayer").transform.position - this.transform.position;
             RaycastHit hit;
             // Cast from 2 units above the enemy toward "maingameplayer"; damage applies only to
             // colliders tagged "player".
-            if (Physics.Raycast(this.transform.position + new Vector3(0,2,0),target,out hit) && hit.collider.tag == "player") {
+            if (Physics.Raycast(this.transform.position + new Vector3(0,2,0),direction,out hit) && hit.collider.tag == "player") {
                 // 0.9 per hit at two shots a second is up to 1.8 health per second.
                 gameUI1.playerHealth -= 0.9f;
                 var incoming = hit.point - this.transform.position;

@@ -18,7 +18,7 @@ public class terraininstantiation : MonoBehaviour
 	private GameObject[]  Particle = new GameObject[4];
 	
 	private float endPoint = -3.7f;
-	private float other = 638.875f;
+	private float trackLength = 638.875f;
 	
 	public GameObject LastTrack;
 	private GameObject SecondTrack;
@@ -43,7 +43,7 @@ public class terraininstantiation : MonoBehaviour
 		   rand = Random.Range(0, 3);
 		   
 		// First segment z: -3.7 + 638.875 = 635.175.
-		endPoint += other;
+		endPoint += trackLength;
 		
 		SecondTrack = Instantiate(Track[rand],new Vector3(position.x,  position.y,  endPoint), Quaternion.identity) as GameObject;
 		
@@ -65,7 +65,7 @@ public class terraininstantiation : MonoBehaviour
 	 {
 	 	 int rand1 = Random.Range(0, 3);
 		 
-		endPoint+=other;
+		endPoint+=trackLength;
 		
 		if(trackBool==true){
 		 Destroy(SecondTrack);

@@ -15,7 +15,7 @@ public class terraininstantiation1 : MonoBehaviour
 	private GameObject[]  Particle = new GameObject[4];
 	
 	private float endPoint = -3.7f;
-	private float other = 638.875f;
+	private float trackLength = 638.875f;
 
 	private GameObject SecondTrack;
 	public GameObject[] Track = new GameObject[4];
@@ -54,12 +54,12 @@ public class terraininstantiation1 : MonoBehaviour
 		   for(i=0;i<2;i++)
 		{
 			rand = Random.Range(0, 3);
-			endPoint += other;
+			endPoint += trackLength;
 			
 			Instantiate(Track[rand],new Vector3(position.x,  position.y,  endPoint), Quaternion.identity);
 			
 		}
-		endPoint += other;
+		endPoint += trackLength;
 		
 		SecondTrack = Instantiate(Track[rand],new Vector3(position.x,  position.y,  endPoint), Quaternion.identity) as GameObject;
 		// Cleared so the batch is built once; setting the flag again builds three more.
@@ -73,14 +73,14 @@ public class terraininstantiation1 : MonoBehaviour
 			for(i2=0;i2<2;i2++)
 			{
 			rand2 = Random.Range(0, 3);
-			endPoint += other;
+			endPoint += trackLength;
 			
 			// The second batch continues from endPoint but every segment is shifted a further 800
 			// along z.
 			Instantiate(Track[rand2],new Vector3(position.x,  position.y,  endPoint + 800), Quaternion.identity);
 			
 			}
-			endPoint += other;
+			endPoint += trackLength;
 		
 		SecondTrack = Instantiate(Track[rand2],new Vector3(position.x,  position.y,  endPoint + 800), Quaternion.identity) as GameObject;
 
