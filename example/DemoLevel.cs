@@ -13,7 +13,7 @@ public static partial class Levels {
 		var hero = Obj("ActionHero", 2, 0, 5);
 		hero.AddComponent<Animation>();
 		hero.AddComponent<playerAIStart>().enabled = false;
-		var cut = new GameObject("cutscene").AddComponent<h>();
+		var cut = new GameObject("cutscene").AddComponent<cutscene>();
 		cut.mainplayer = hero.transform;
 		cut.camera1 = Obj("Camera1", 0, 5, -10, "MainCamera");
 		cut.camera2 = Obj("Camera2", 10, 5, -10, "MainCamera");

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class h : MonoBehaviour {
+public class cutscene : MonoBehaviour {
 	
 	public Transform mainplayer;
 	public GameObject camera1;
