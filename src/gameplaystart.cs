@@ -32,11 +32,11 @@ public class gameplaystart : MonoBehaviour {
 		text = String.Empty;
 		StartCoroutine (TypeText ());
 		// The player object is deactivated 2 s after start.
-		Invoke ("jeepenable", 2);
+		Invoke ("jeepdisable", 2);
 		myTimer = 2;
 
 	}
-  public void jeepenable ()
+  public void jeepdisable ()
   {
 		player.SetActive (false);
 	}
