@@ -12,11 +12,6 @@ public class policevanlites : MonoBehaviour {
 	
 	public bool liteson = false;
 	
-	public policevanlites()
-	{
-		
-	}
-	
 	public void Start () {
 		liteson = false;
 			counter = 0;
